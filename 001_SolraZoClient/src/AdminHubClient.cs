@@ -279,13 +279,14 @@ public class AdminHubClient : HubClientBase, IAdminHub
     async Task<bool?> IAdminHub.DeleteUser(AuthenticationInfo authenticationInfo, IEnumerable<int> userIds)
     {
         await EnsureConnected();
-        return await Connection.InvokeAsync<bool?>(nameof(IAdminHub.DeleteUser), userIds);
+        return await Connection.InvokeAsync<bool?>(nameof(IAdminHub.DeleteUser), authenticationInfo, userIds);
     }
 
     async Task<bool?> IAdminHub.BindUserProfile(AuthenticationInfo authenticationInfo, int userId, int profileId)
     {
         await EnsureConnected();
-        return await Connection.InvokeAsync<bool?>(nameof(IAdminHub.BindUserProfile), userId, profileId);
+        return await Connection.InvokeAsync<bool?>(nameof(IAdminHub.BindUserProfile), authenticationInfo,
+            userId, profileId);
     }
 
     /// <summary>
