@@ -5,6 +5,7 @@ using SolraZo.Shared;
 using SolraZo.Shared.HubSchemas;
 using System;
 using Microsoft.Extensions.DependencyInjection;
+using ViewConstants = SolraZo.Shared.ViewConstants;
 
 namespace SolraZo.BlazorApp.Management
 {

@@ -55,7 +55,7 @@ namespace SolraZo.BlazorApp.Management.Pages
             if (await AuthorizationService.CheckPermission(g => g.BookInfo_Cud,true))
             {
                 // Asks for 20 books in descending order.
-                var searchResult = await AdminHub.SearchBooks(authInfo, new SearchRequest{Count = 20, OrderPattern = OrderPattern.Desc});
+                var searchResult = await AdminHub.SearchBooks(authInfo, new SearchRequest{Count = 20, OrderDesc = true});
                 _model = new(searchResult.Result);
                 // The result arrives after rendering, so a re-render must be requested by hand.
                 StateHasChanged();
