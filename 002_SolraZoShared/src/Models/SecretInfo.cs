@@ -11,7 +11,7 @@ namespace SolraZo.Shared.Models
         {
             var hasher = System.Security.Cryptography.SHA1.Create();
             var hashBytes = hasher.ComputeHash(Encoding.UTF8.GetBytes(Prefix + password));
-            return Encoding.UTF8.GetString(hashBytes);
+            return Convert.ToBase64String(hashBytes);
         }
 
         public string HashedPassword { get; set; }
