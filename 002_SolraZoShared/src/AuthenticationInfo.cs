@@ -24,7 +24,7 @@ public class AuthenticationInfo
     public int? BorrowCardId { get; set; }
 
     /// <summary>
-    /// 加盐密码，不带盐的密码的SHA1哈希，加盐方式：Password + UserId
+    /// 加盐密码，密码的PBKDF2哈希，加盐方式：每个密码一份随机盐，存于哈希之前
     /// </summary>
     public string HashedPassword { get; set; }
 

@@ -76,6 +76,10 @@ public class SharedModelTests
         var secret = new SecretInfo { Password = "admin" };
         Assert.True(secret.Validate("admin"));
         Assert.False(secret.Validate("Admin"));
+
+        var other = new SecretInfo { Password = "admin" };
+        Assert.NotEqual(secret.HashedPassword, other.HashedPassword);
+        Assert.True(other.Validate("admin"));
     }
 
     [Fact]
