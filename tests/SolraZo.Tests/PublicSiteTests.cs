@@ -38,6 +38,15 @@ public class PublicSiteTests : BunitContext
     }
 
     [Fact]
+    public void NewsList_GivesEachCardTheItemStyle()
+    {
+        var items = new List<NewsItemData> { new("标题", "内容", new DateTime(2022, 6, 25), "news.jpg", "news") };
+        var cut = Render<NewsList>(p => p.Add(l => l.Items, items).Add(l => l.ItemStyle, "height: 20rem;"));
+
+        Assert.EndsWith("height: 20rem;", cut.Find(".mdc-card").GetAttribute("style"));
+    }
+
+    [Fact]
     public void PictureAdWall_ShowsClickedPictureThenAdvancesByItself()
     {
         var cut = Render<PictureAdWall>(p => p.Add(w => w.Items, Pictures).Add(w => w.ChangeTime, 1));

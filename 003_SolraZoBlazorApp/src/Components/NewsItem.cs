@@ -30,8 +30,8 @@ public class NewsItem : ComponentBase
         builder.OpenComponent<MatCard>(0);
         builder.AddAttribute(1, "Class", Class);
         // A null or empty Width makes the card full width; otherwise the given CSS width is used,
-        // e.g. "48%".
-        builder.AddAttribute(2, "Style", $"width: {(string.IsNullOrEmpty(Width) ? "100%" : Width)};margin-bottom: 1rem;");
+        // e.g. "48%". The given Style follows, so it can add to these or override them.
+        builder.AddAttribute(2, "Style", $"width: {(string.IsNullOrEmpty(Width) ? "100%" : Width)};margin-bottom: 1rem;{Style}");
         builder.AddAttribute(3, "ChildContent", (RenderFragment)(card =>
         {
             card.OpenComponent<MatCardContent>(4);
