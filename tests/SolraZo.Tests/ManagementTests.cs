@@ -123,6 +123,26 @@ public class ManagementTests : ManagementTestContext
     }
 
     [Fact]
+    public async Task ChangePassword_RefusedOrFailingAlertsKeepsCredentialsAndUnlocks()
+    {
+        StoreCredentials(new AuthenticationInfo { UserId = 1, HashedPassword = "stale" });
+        var cut = Render<ChangePassword>();
+        cut.FindAll("input")[0].Change("new");
+        cut.FindAll("input")[1].Change("new");
+
+        cut.Find("button").Click();
+        await Until(() => LastAlert() == "修改失败！");
+        cut.WaitForAssertion(() => Assert.False(cut.Find("button").HasAttribute("disabled")));
+        Assert.Empty(JSInterop.Invocations["localStorage.removeItem"]);
+
+        await Server.DisposeAsync();
+        cut.Find("button").Click();
+        await Until(() => LastAlert()?.StartsWith("修改失败！") == true && LastAlert() != "修改失败！");
+        cut.WaitForAssertion(() => Assert.False(cut.Find("button").HasAttribute("disabled")));
+        Assert.Equal("new", cut.FindAll("input")[0].GetAttribute("value"));
+    }
+
+    [Fact]
     public async Task Index_SendsASignedOutVisitorToSignIn()
     {
         var cut = Render<Index>();

@@ -87,10 +87,10 @@ namespace SolraZo.BlazorApp.Management.Pages
         }
 
         /// <summary>
-        /// Async void, so exceptions from the hub or storage are not returned to the caller and the
-        /// lock stays set.
+        /// A refused change or a failing hub or storage call gets an alert; the lock is released
+        /// whatever the outcome.
         /// </summary>
-        private async void StartChangePassword()
+        private async Task StartChangePassword()
         {
             // Null and empty both count as no password entered.
             if (string.IsNullOrEmpty(_password))
@@ -109,14 +109,30 @@ namespace SolraZo.BlazorApp.Management.Pages
             // Locks the form and re-renders before the round trip so it cannot be sent twice.
             _lock = true;
             StateHasChanged();
-            // The hub returns fresh authentication info, which replaces the stored value for later
-            // calls.
-            await AuthorizationService.SetAuthenticationInfo(await AdminHub.ChangePassword(await AuthorizationService.GetAuthenticationInfo(), _password));
-            await MatDialogService.AlertAsync("修改成功！");
-            _lock = false;
-            // Clears both fields so the form is empty after the success dialog.
-            _password = _confirmPassword = null;
-            StateHasChanged();
+            try
+            {
+                // The hub returns fresh authentication info, which replaces the stored value for
+                // later calls; null means it refused the change, and the stored value stays.
+                var authenticationInfo = await AdminHub.ChangePassword(await AuthorizationService.GetAuthenticationInfo(), _password);
+                if (authenticationInfo is null)
+                {
+                    await MatDialogService.AlertAsync("修改失败！");
+                    return;
+                }
+                await AuthorizationService.SetAuthenticationInfo(authenticationInfo);
+                await MatDialogService.AlertAsync("修改成功！");
+                // Clears both fields so the form is empty after the success dialog.
+                _password = _confirmPassword = null;
+            }
+            catch (Exception e)
+            {
+                await MatDialogService.AlertAsync("修改失败！" + e.Message);
+            }
+            finally
+            {
+                _lock = false;
+                StateHasChanged();
+            }
         }
 
         /// <summary>
