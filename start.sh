@@ -5,9 +5,9 @@ set -euo pipefail
 cd "$(dirname "$0")"
 dotnet dev-certs https --trust || true
 export SSL_CERT_DIR="$HOME/.aspnet/dev-certs/trust:/usr/lib/ssl/certs"
-dotnet build 005_SolraZoBlazorHost
+dotnet build SolraZo.BlazorHost
 dotnet build stubs/AdminHubServer
 dotnet run --no-build --project stubs/AdminHubServer &
 hub=$!
 trap 'kill $hub 2>/dev/null' EXIT
-dotnet run --no-build --project 005_SolraZoBlazorHost --urls http://localhost:5000
+dotnet run --no-build --project SolraZo.BlazorHost --urls http://localhost:5000
