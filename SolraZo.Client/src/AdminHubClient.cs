@@ -246,11 +246,11 @@ public class AdminHubClient : HubClientBase, IAdminHub
     }
 
     async Task<bool?> IAdminHub.DeleteUserProfile(AuthenticationInfo authenticationInfo,
-        IEnumerable<int> userIds)
+        IEnumerable<int> profileIds)
     {
         await EnsureConnected();
         return await Connection.InvokeAsync<bool?>(nameof(IAdminHub.DeleteUserProfile), authenticationInfo,
-            userIds);
+            profileIds);
     }
 
     async Task<SearchResult<UserInfo>?> IAdminHub.SearchUsers(AuthenticationInfo authenticationInfo,
@@ -302,25 +302,25 @@ public class AdminHubClient : HubClientBase, IAdminHub
             nameof(IAdminHub.SearchDepartments), authenticationInfo, request);
     }
 
-    async Task<bool?> IAdminHub.UpdateDepartment(AuthenticationInfo authenticationInfo, DepartmentInfo book)
+    async Task<bool?> IAdminHub.UpdateDepartment(AuthenticationInfo authenticationInfo, DepartmentInfo department)
     {
         await EnsureConnected();
         return await Connection.InvokeAsync<bool?>(nameof(IAdminHub.UpdateDepartment),
-            authenticationInfo, book);
+            authenticationInfo, department);
     }
 
-    async Task<bool?> IAdminHub.CreateDepartment(AuthenticationInfo authenticationInfo, DepartmentInfo book)
+    async Task<bool?> IAdminHub.CreateDepartment(AuthenticationInfo authenticationInfo, DepartmentInfo department)
     {
         await EnsureConnected();
         return await Connection.InvokeAsync<bool?>(nameof(IAdminHub.CreateDepartment),
-            authenticationInfo, book);
+            authenticationInfo, department);
     }
 
-    async Task<bool?> IAdminHub.DeleteDepartment(AuthenticationInfo authenticationInfo, IEnumerable<int> enumerable)
+    async Task<bool?> IAdminHub.DeleteDepartment(AuthenticationInfo authenticationInfo, IEnumerable<int> ids)
     {
         await EnsureConnected();
         return await Connection.InvokeAsync<bool?>(nameof(IAdminHub.DeleteDepartment),
-            authenticationInfo, enumerable);
+            authenticationInfo, ids);
     }
 
     async Task<SearchResult<BookInfo>?> IAdminHub.SearchBooks(AuthenticationInfo authenticationInfo,
@@ -346,11 +346,11 @@ public class AdminHubClient : HubClientBase, IAdminHub
             book);
     }
 
-    async Task<bool?> IAdminHub.DeleteBook(AuthenticationInfo authenticationInfo, IEnumerable<int> enumerable)
+    async Task<bool?> IAdminHub.DeleteBook(AuthenticationInfo authenticationInfo, IEnumerable<int> ids)
     {
         await EnsureConnected();
         return await Connection.InvokeAsync<bool?>(nameof(IAdminHub.DeleteBook),
-            authenticationInfo, enumerable);
+            authenticationInfo, ids);
     }
 
     async Task<SearchResult<PublisherInfo>?> IAdminHub.SearchPublishers(AuthenticationInfo authenticationInfo,
@@ -362,25 +362,25 @@ public class AdminHubClient : HubClientBase, IAdminHub
             authenticationInfo, request);
     }
 
-    async Task<bool?> IAdminHub.UpdatePublisher(AuthenticationInfo authenticationInfo, PublisherInfo book)
+    async Task<bool?> IAdminHub.UpdatePublisher(AuthenticationInfo authenticationInfo, PublisherInfo publisher)
     {
         await EnsureConnected();
         return await Connection.InvokeAsync<bool?>(nameof(IAdminHub.UpdatePublisher), authenticationInfo,
-            book);
+            publisher);
     }
 
-    async Task<bool?> IAdminHub.CreatePublisher(AuthenticationInfo authenticationInfo, PublisherInfo book)
+    async Task<bool?> IAdminHub.CreatePublisher(AuthenticationInfo authenticationInfo, PublisherInfo publisher)
     {
         await EnsureConnected();
         return await Connection.InvokeAsync<bool?>(nameof(IAdminHub.CreatePublisher), authenticationInfo,
-            book);
+            publisher);
     }
 
-    async Task<bool?> IAdminHub.DeletePublisher(AuthenticationInfo authenticationInfo, IEnumerable<int> enumerable)
+    async Task<bool?> IAdminHub.DeletePublisher(AuthenticationInfo authenticationInfo, IEnumerable<int> ids)
     {
         await EnsureConnected();
         return await Connection.InvokeAsync<bool?>(nameof(IAdminHub.DeletePublisher),
-            authenticationInfo, enumerable);
+            authenticationInfo, ids);
     }
 
     async Task<SearchResult<AuthorInfo>?> IAdminHub.SearchAuthors(AuthenticationInfo authenticationInfo,
@@ -392,25 +392,25 @@ public class AdminHubClient : HubClientBase, IAdminHub
             authenticationInfo, request);
     }
 
-    async Task<bool?> IAdminHub.UpdateAuthor(AuthenticationInfo authenticationInfo, AuthorInfo book)
+    async Task<bool?> IAdminHub.UpdateAuthor(AuthenticationInfo authenticationInfo, AuthorInfo author)
     {
         await EnsureConnected();
         return await Connection.InvokeAsync<bool?>(nameof(IAdminHub.UpdateAuthor), authenticationInfo,
-            book);
+            author);
     }
 
-    async Task<bool?> IAdminHub.CreateAuthor(AuthenticationInfo authenticationInfo, AuthorInfo book)
+    async Task<bool?> IAdminHub.CreateAuthor(AuthenticationInfo authenticationInfo, AuthorInfo author)
     {
         await EnsureConnected();
         return await Connection.InvokeAsync<bool?>(nameof(IAdminHub.CreateAuthor), authenticationInfo,
-            book);
+            author);
     }
 
-    async Task<bool?> IAdminHub.DeleteAuthor(AuthenticationInfo authenticationInfo, IEnumerable<int> enumerable)
+    async Task<bool?> IAdminHub.DeleteAuthor(AuthenticationInfo authenticationInfo, IEnumerable<int> ids)
     {
         await EnsureConnected();
         return await Connection.InvokeAsync<bool?>(nameof(IAdminHub.DeleteAuthor),
-            authenticationInfo, enumerable);
+            authenticationInfo, ids);
     }
 
     async Task<SearchResult<CategoryInfo>?> IAdminHub.SearchCategories(AuthenticationInfo authenticationInfo,
@@ -422,25 +422,25 @@ public class AdminHubClient : HubClientBase, IAdminHub
             authenticationInfo, request);
     }
 
-    async Task<bool?> IAdminHub.UpdateCategory(AuthenticationInfo authenticationInfo, CategoryInfo book)
+    async Task<bool?> IAdminHub.UpdateCategory(AuthenticationInfo authenticationInfo, CategoryInfo category)
     {
         await EnsureConnected();
         return await Connection.InvokeAsync<bool?>(nameof(IAdminHub.UpdateCategory), authenticationInfo,
-            book);
+            category);
     }
 
-    async Task<bool?> IAdminHub.CreateCategory(AuthenticationInfo authenticationInfo, CategoryInfo book)
+    async Task<bool?> IAdminHub.CreateCategory(AuthenticationInfo authenticationInfo, CategoryInfo category)
     {
         await EnsureConnected();
         return await Connection.InvokeAsync<bool?>(nameof(IAdminHub.CreateCategory), authenticationInfo,
-            book);
+            category);
     }
 
-    async Task<bool?> IAdminHub.DeleteCategory(AuthenticationInfo authenticationInfo, IEnumerable<int> enumerable)
+    async Task<bool?> IAdminHub.DeleteCategory(AuthenticationInfo authenticationInfo, IEnumerable<int> ids)
     {
         await EnsureConnected();
         return await Connection.InvokeAsync<bool?>(nameof(IAdminHub.DeleteCategory),
-            authenticationInfo, enumerable);
+            authenticationInfo, ids);
     }
 
     async Task<SearchResult<BookObjectInfo>?> IAdminHub.SearchBookObjects(AuthenticationInfo authenticationInfo,
@@ -452,25 +452,25 @@ public class AdminHubClient : HubClientBase, IAdminHub
             authenticationInfo, request);
     }
 
-    async Task<bool?> IAdminHub.UpdateBookObject(AuthenticationInfo authenticationInfo, BookObjectInfo book)
+    async Task<bool?> IAdminHub.UpdateBookObject(AuthenticationInfo authenticationInfo, BookObjectInfo bookObject)
     {
         await EnsureConnected();
         return await Connection.InvokeAsync<bool?>(nameof(IAdminHub.UpdateBookObject), authenticationInfo,
-            book);
+            bookObject);
     }
 
-    async Task<bool?> IAdminHub.CreateBookObject(AuthenticationInfo authenticationInfo, BookObjectInfo book)
+    async Task<bool?> IAdminHub.CreateBookObject(AuthenticationInfo authenticationInfo, BookObjectInfo bookObject)
     {
         await EnsureConnected();
         return await Connection.InvokeAsync<bool?>(nameof(IAdminHub.CreateBookObject), authenticationInfo,
-            book);
+            bookObject);
     }
 
-    async Task<bool?> IAdminHub.DeleteBookObject(AuthenticationInfo authenticationInfo, IEnumerable<int> enumerable)
+    async Task<bool?> IAdminHub.DeleteBookObject(AuthenticationInfo authenticationInfo, IEnumerable<int> ids)
     {
         await EnsureConnected();
         return await Connection.InvokeAsync<bool?>(nameof(IAdminHub.DeleteBookObject),
-            authenticationInfo, enumerable);
+            authenticationInfo, ids);
     }
 
     /// <summary>
@@ -525,11 +525,11 @@ public class AdminHubClient : HubClientBase, IAdminHub
             borrowInfo);
     }
 
-    async Task<bool?> IAdminHub.RemoveBorrow(AuthenticationInfo authenticationInfo, IEnumerable<int> enumerable)
+    async Task<bool?> IAdminHub.RemoveBorrow(AuthenticationInfo authenticationInfo, IEnumerable<int> ids)
     {
         await EnsureConnected();
         return await Connection.InvokeAsync<bool?>(nameof(IAdminHub.RemoveBorrow), authenticationInfo,
-            enumerable);
+            ids);
     }
 
     async Task<bool?> IAdminHub.CreateBorrow(AuthenticationInfo authenticationInfo, BorrowInfo borrowInfo)

@@ -72,8 +72,8 @@ public class AdminHub(AdminStore store) : Hub
     public bool? UpdateUserProfile(AuthenticationInfo authenticationInfo, UserProfileInfo profile) =>
         Change(authenticationInfo, () => store.Profiles.Replace(profile));
 
-    public bool? DeleteUserProfile(AuthenticationInfo authenticationInfo, IEnumerable<int> userIds) =>
-        Change(authenticationInfo, () => store.Profiles.Remove(userIds));
+    public bool? DeleteUserProfile(AuthenticationInfo authenticationInfo, IEnumerable<int> profileIds) =>
+        Change(authenticationInfo, () => store.Profiles.Remove(profileIds));
 
     public SearchResult<UserInfo>? SearchUsers(AuthenticationInfo authenticationInfo, SearchRequest request) =>
         Search(authenticationInfo, store.Users, request);
@@ -93,14 +93,14 @@ public class AdminHub(AdminStore store) : Hub
     public SearchResult<DepartmentInfo>? SearchDepartments(AuthenticationInfo authenticationInfo, SearchRequest request) =>
         Search(authenticationInfo, store.Departments, request);
 
-    public bool? UpdateDepartment(AuthenticationInfo authenticationInfo, DepartmentInfo book) =>
-        Change(authenticationInfo, () => store.Departments.Replace(book));
+    public bool? UpdateDepartment(AuthenticationInfo authenticationInfo, DepartmentInfo department) =>
+        Change(authenticationInfo, () => store.Departments.Replace(department));
 
-    public bool? CreateDepartment(AuthenticationInfo authenticationInfo, DepartmentInfo book) =>
-        Change(authenticationInfo, () => store.Departments.Add(book) is not null);
+    public bool? CreateDepartment(AuthenticationInfo authenticationInfo, DepartmentInfo department) =>
+        Change(authenticationInfo, () => store.Departments.Add(department) is not null);
 
-    public bool? DeleteDepartment(AuthenticationInfo authenticationInfo, IEnumerable<int> enumerable) =>
-        Change(authenticationInfo, () => store.Departments.Remove(enumerable));
+    public bool? DeleteDepartment(AuthenticationInfo authenticationInfo, IEnumerable<int> ids) =>
+        Change(authenticationInfo, () => store.Departments.Remove(ids));
 
     public SearchResult<BookInfo>? SearchBooks(AuthenticationInfo authenticationInfo, SearchRequest request) =>
         Search(authenticationInfo, store.Books, request);
@@ -111,56 +111,56 @@ public class AdminHub(AdminStore store) : Hub
     public bool? CreateBook(AuthenticationInfo authenticationInfo, BookInfo book) =>
         Change(authenticationInfo, () => store.Books.Add(book) is not null);
 
-    public bool? DeleteBook(AuthenticationInfo authenticationInfo, IEnumerable<int> enumerable) =>
-        Change(authenticationInfo, () => store.Books.Remove(enumerable));
+    public bool? DeleteBook(AuthenticationInfo authenticationInfo, IEnumerable<int> ids) =>
+        Change(authenticationInfo, () => store.Books.Remove(ids));
 
     public SearchResult<PublisherInfo>? SearchPublishers(AuthenticationInfo authenticationInfo, SearchRequest request) =>
         Search(authenticationInfo, store.Publishers, request);
 
-    public bool? UpdatePublisher(AuthenticationInfo authenticationInfo, PublisherInfo book) =>
-        Change(authenticationInfo, () => store.Publishers.Replace(book));
+    public bool? UpdatePublisher(AuthenticationInfo authenticationInfo, PublisherInfo publisher) =>
+        Change(authenticationInfo, () => store.Publishers.Replace(publisher));
 
-    public bool? CreatePublisher(AuthenticationInfo authenticationInfo, PublisherInfo book) =>
-        Change(authenticationInfo, () => store.Publishers.Add(book) is not null);
+    public bool? CreatePublisher(AuthenticationInfo authenticationInfo, PublisherInfo publisher) =>
+        Change(authenticationInfo, () => store.Publishers.Add(publisher) is not null);
 
-    public bool? DeletePublisher(AuthenticationInfo authenticationInfo, IEnumerable<int> enumerable) =>
-        Change(authenticationInfo, () => store.Publishers.Remove(enumerable));
+    public bool? DeletePublisher(AuthenticationInfo authenticationInfo, IEnumerable<int> ids) =>
+        Change(authenticationInfo, () => store.Publishers.Remove(ids));
 
     public SearchResult<AuthorInfo>? SearchAuthors(AuthenticationInfo authenticationInfo, SearchRequest request) =>
         Search(authenticationInfo, store.Authors, request);
 
-    public bool? UpdateAuthor(AuthenticationInfo authenticationInfo, AuthorInfo book) =>
-        Change(authenticationInfo, () => store.Authors.Replace(book));
+    public bool? UpdateAuthor(AuthenticationInfo authenticationInfo, AuthorInfo author) =>
+        Change(authenticationInfo, () => store.Authors.Replace(author));
 
-    public bool? CreateAuthor(AuthenticationInfo authenticationInfo, AuthorInfo book) =>
-        Change(authenticationInfo, () => store.Authors.Add(book) is not null);
+    public bool? CreateAuthor(AuthenticationInfo authenticationInfo, AuthorInfo author) =>
+        Change(authenticationInfo, () => store.Authors.Add(author) is not null);
 
-    public bool? DeleteAuthor(AuthenticationInfo authenticationInfo, IEnumerable<int> enumerable) =>
-        Change(authenticationInfo, () => store.Authors.Remove(enumerable));
+    public bool? DeleteAuthor(AuthenticationInfo authenticationInfo, IEnumerable<int> ids) =>
+        Change(authenticationInfo, () => store.Authors.Remove(ids));
 
     public SearchResult<CategoryInfo>? SearchCategories(AuthenticationInfo authenticationInfo, SearchRequest request) =>
         Search(authenticationInfo, store.Categories, request);
 
-    public bool? UpdateCategory(AuthenticationInfo authenticationInfo, CategoryInfo book) =>
-        Change(authenticationInfo, () => store.Categories.Replace(book));
+    public bool? UpdateCategory(AuthenticationInfo authenticationInfo, CategoryInfo category) =>
+        Change(authenticationInfo, () => store.Categories.Replace(category));
 
-    public bool? CreateCategory(AuthenticationInfo authenticationInfo, CategoryInfo book) =>
-        Change(authenticationInfo, () => store.Categories.Add(book) is not null);
+    public bool? CreateCategory(AuthenticationInfo authenticationInfo, CategoryInfo category) =>
+        Change(authenticationInfo, () => store.Categories.Add(category) is not null);
 
-    public bool? DeleteCategory(AuthenticationInfo authenticationInfo, IEnumerable<int> enumerable) =>
-        Change(authenticationInfo, () => store.Categories.Remove(enumerable));
+    public bool? DeleteCategory(AuthenticationInfo authenticationInfo, IEnumerable<int> ids) =>
+        Change(authenticationInfo, () => store.Categories.Remove(ids));
 
     public SearchResult<BookObjectInfo>? SearchBookObjects(AuthenticationInfo authenticationInfo, SearchRequest request) =>
         Search(authenticationInfo, store.BookObjects, request);
 
-    public bool? UpdateBookObject(AuthenticationInfo authenticationInfo, BookObjectInfo book) =>
-        Change(authenticationInfo, () => store.BookObjects.Replace(book));
+    public bool? UpdateBookObject(AuthenticationInfo authenticationInfo, BookObjectInfo bookObject) =>
+        Change(authenticationInfo, () => store.BookObjects.Replace(bookObject));
 
-    public bool? CreateBookObject(AuthenticationInfo authenticationInfo, BookObjectInfo book) =>
-        Change(authenticationInfo, () => store.BookObjects.Add(book) is not null);
+    public bool? CreateBookObject(AuthenticationInfo authenticationInfo, BookObjectInfo bookObject) =>
+        Change(authenticationInfo, () => store.BookObjects.Add(bookObject) is not null);
 
-    public bool? DeleteBookObject(AuthenticationInfo authenticationInfo, IEnumerable<int> enumerable) =>
-        Change(authenticationInfo, () => store.BookObjects.Remove(enumerable));
+    public bool? DeleteBookObject(AuthenticationInfo authenticationInfo, IEnumerable<int> ids) =>
+        Change(authenticationInfo, () => store.BookObjects.Remove(ids));
 
     public SearchResult<PurchaseInfo>? SearchPurchases(AuthenticationInfo authenticationInfo, SearchRequest request) =>
         Search(authenticationInfo, store.Purchases, request);
@@ -180,8 +180,8 @@ public class AdminHub(AdminStore store) : Hub
     public bool? UpdateBorrow(AuthenticationInfo authenticationInfo, BorrowInfo borrowInfo) =>
         Change(authenticationInfo, () => store.Borrows.Replace(borrowInfo));
 
-    public bool? RemoveBorrow(AuthenticationInfo authenticationInfo, IEnumerable<int> enumerable) =>
-        Change(authenticationInfo, () => store.Borrows.Remove(enumerable));
+    public bool? RemoveBorrow(AuthenticationInfo authenticationInfo, IEnumerable<int> ids) =>
+        Change(authenticationInfo, () => store.Borrows.Remove(ids));
 
     public bool? CreateBorrow(AuthenticationInfo authenticationInfo, BorrowInfo borrowInfo) =>
         Change(authenticationInfo, () => store.Borrows.Add(borrowInfo) is not null);
