@@ -37,7 +37,7 @@ namespace SolraZo.BlazorApp.Management
         /// <summary>
         /// The navigation menu items.
         /// </summary>
-        public static readonly List<NavMenuData> NavigationMenuDictionary = new List<NavMenuData>
+        public static readonly List<NavMenuData> NavigationMenuItems = new List<NavMenuData>
         {
             new NavMenuData("management", "管理主页", true),
             new("management/books", "图书信息", true),

@@ -18,7 +18,7 @@ public static class Constants
     /// true.
     /// </summary>
     public static readonly List<NavMenuData>
-        NavigationMenuDictionary = new()
+        NavigationMenuItems = new()
         {
             new NavMenuData("", "首页", true),
             new NavMenuData("about", "关于我们"),

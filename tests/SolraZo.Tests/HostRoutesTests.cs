@@ -26,7 +26,7 @@ public class HostRoutesTests : ManagementTestContext
         Assert.NotNull(cut.Find("input.search-input"));
 
         var headings = new[] { "Index", "Books", "Rents", "Users", "Identities", "修改密码", "登录" };
-        foreach (var (entry, heading) in SolraZo.BlazorApp.Management.Constants.NavigationMenuDictionary.Zip(headings))
+        foreach (var (entry, heading) in SolraZo.BlazorApp.Management.Constants.NavigationMenuItems.Zip(headings))
         {
             navigation.NavigateTo(entry.Href);
             cut.WaitForAssertion(() => Assert.Equal(heading, cut.Find("h2").TextContent));

@@ -86,7 +86,7 @@ public class PublicSiteTests : BunitContext
     public void NavMenu_FirstEntryMatchesOnlyTheExactAddress()
     {
         Services.GetRequiredService<NavigationManager>().NavigateTo("about");
-        var cut = Render<NavMenu>(p => p.Add(m => m.Items, SolraZo.BlazorApp.Constants.NavigationMenuDictionary));
+        var cut = Render<NavMenu>(p => p.Add(m => m.Items, SolraZo.BlazorApp.Constants.NavigationMenuItems));
 
         var links = cut.FindAll("nav a");
         Assert.Equal(new[] { "首页", "关于我们", "新闻", "图书", "活动", "资源", "联系我们" }, links.Select(a => a.TextContent.Trim()));

@@ -112,7 +112,7 @@ namespace SolraZo.BlazorApp.Management.Shared
                     content.OpenComponent<NavMenu>(45);
                     // The full menu is passed only when logged, and this is re-evaluated on each
                     // render after the state changes.
-                    content.AddAttribute(46, "Items", _logged ? Constants.NavigationMenuDictionary : NotLoggedNavItems);
+                    content.AddAttribute(46, "Items", _logged ? Constants.NavigationMenuItems : NotLoggedNavItems);
                     content.CloseComponent();
                     content.AddMarkupContent(47, "\r\n                ");
                     content.OpenElement(48, "main");

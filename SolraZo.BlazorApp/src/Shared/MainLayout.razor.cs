@@ -104,7 +104,7 @@ namespace SolraZo.BlazorApp.Shared
                     content.OpenComponent<NavMenu>(48);
                     // The constant is cast to ICollection<NavMenuData> to match NavMenu's Items
                     // parameter type.
-                    content.AddAttribute(49, "Items", (ICollection<NavMenuData>)Constants.NavigationMenuDictionary);
+                    content.AddAttribute(49, "Items", (ICollection<NavMenuData>)Constants.NavigationMenuItems);
                     content.CloseComponent();
                     content.AddMarkupContent(50, "\r\n                ");
                     content.OpenElement(51, "main");
