@@ -27,8 +27,7 @@ namespace SolraZo.BlazorApp.Components
                     builder.AddAttribute(5, "b-k5xocchu72");
                     builder.OpenComponent<NewsItem>(6);
                     builder.AddAttribute(7, "Content", item.Content);
-                    // Date is boxed explicitly so AddAttribute takes the object overload.
-                    builder.AddAttribute(8, "Date", (object)item.Date);
+                    builder.AddAttribute(8, "Date", item.Date);
                     builder.AddAttribute(9, "Href", item.Href);
                     builder.AddAttribute(10, "Image", item.Image);
                     builder.AddAttribute(11, "Title", item.Title);

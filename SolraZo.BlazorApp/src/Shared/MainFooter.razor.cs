@@ -22,7 +22,7 @@ namespace SolraZo.BlazorApp.Shared
             // Adds href with no value, so the anchor renders with a bare href attribute.
             builder.AddAttribute(7, "href");
             builder.AddAttribute(8, "b-eqbufiv9y6");
-            builder.AddContent(9, "Test library");
+            builder.AddContent(9, Constants.LibraryName);
             builder.CloseElement();
             builder.AddMarkupContent(10, "\r\n        is a library built with .NET 6.0\r\n    ");
             builder.CloseElement();

@@ -1,6 +1,5 @@
 #nullable enable
 using SolraZo.Shared;
-using SolraZo.Shared.ViewModels;
 using MatBlazor;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
@@ -20,7 +19,7 @@ namespace SolraZo.BlazorApp.Shared
             builder.OpenComponent<PageTitle>(0);
             // Sets the document title through PageTitle, so it shows in the browser tab rather
             // than in the page.
-            builder.AddAttribute(1, "ChildContent", (RenderFragment)(title => title.AddContent(2, "智慧图书馆管理系统")));
+            builder.AddAttribute(1, "ChildContent", (RenderFragment)(title => title.AddContent(2, Constants.AppName)));
             builder.CloseComponent();
             builder.AddMarkupContent(3, "\r\n\r\n");
             builder.OpenElement(4, "div");
@@ -49,7 +48,7 @@ namespace SolraZo.BlazorApp.Shared
                             section.CloseComponent();
                             section.AddMarkupContent(19, "\r\n                    ");
                             section.OpenComponent<MatAppBarTitle>(20);
-                            section.AddAttribute(21, "ChildContent", (RenderFragment)(appTitle => appTitle.AddContent(22, "Test library")));
+                            section.AddAttribute(21, "ChildContent", (RenderFragment)(appTitle => appTitle.AddContent(22, Constants.LibraryName)));
                             section.CloseComponent();
                         }));
                         row.CloseComponent();
@@ -102,9 +101,7 @@ namespace SolraZo.BlazorApp.Shared
                     content.AddAttribute(46, "class", "main-container");
                     content.AddAttribute(47, "b-2nlhcv3nha");
                     content.OpenComponent<NavMenu>(48);
-                    // The constant is cast to ICollection<NavMenuData> to match NavMenu's Items
-                    // parameter type.
-                    content.AddAttribute(49, "Items", (ICollection<NavMenuData>)Constants.NavigationMenuItems);
+                    content.AddAttribute(49, "Items", Constants.NavigationMenuItems);
                     content.CloseComponent();
                     content.AddMarkupContent(50, "\r\n                ");
                     content.OpenElement(51, "main");
@@ -124,7 +121,7 @@ namespace SolraZo.BlazorApp.Shared
         }
 
         [Inject]
-        NavigationManager NavigationManager { get; set; } = (null as NavigationManager)!;
+        NavigationManager NavigationManager { get; set; } = null!;
 
         string? _searchKeywords;
         ElementReference _searchInput;

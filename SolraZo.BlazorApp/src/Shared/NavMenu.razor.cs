@@ -55,6 +55,6 @@ namespace SolraZo.BlazorApp.Shared
         public ICollection<NavMenuData>? Items { get; set; }
 
         [Inject]
-        NavigationManager NavigationManager { get; set; } = (null as NavigationManager)!;
+        NavigationManager NavigationManager { get; set; } = null!;
     }
 }
