@@ -79,7 +79,6 @@ public class AdminHubClient : HubClientBase, IAdminHub
         // refused rather than guessed.
         if (groupInfo == null)
         {
-            await EnsureConnected();
             return false;
         }
 
@@ -87,7 +86,6 @@ public class AdminHubClient : HubClientBase, IAdminHub
         // selector. A group named "Root" still goes through the normal checks.
         if (groupInfo.Name == "root")
         {
-            await EnsureConnected();
             return true;
         }
 
@@ -97,7 +95,6 @@ public class AdminHubClient : HubClientBase, IAdminHub
         // and it happens only when the stored state is Default.
         if (state == GroupPermissionState.Default)
         {
-            await EnsureConnected();
             // If the server default is itself Default, it is not resolved again. It falls through
             // the switch below to false.
             state = await ((IAdminHub)this).GetDefaultPermission();
